@@ -1,0 +1,21 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using PoultryFarmManager.ComponentLayer;
+using PoultryFarmManager.Entities;
+using PoultryFarmManager.Data;
+using LoggingUtilities;
+namespace WebPoultryFarmManager
+{
+    public partial class Home : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+           
+        }
+    }
+}
