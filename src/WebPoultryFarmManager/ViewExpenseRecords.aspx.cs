@@ -73,7 +73,7 @@ namespace WebPoultryFarmManager
                                         expRecords = ExpenseRecordBase.GetByExpenseCatId((long.Parse(ddlExpCat.SelectedValue)));
                                 }
 
-                                expRecords.Sort(ExpenseRecordColumn.EntryDate.ToString());
+                                expRecords.Sort(ExpenseRecordColumn.Date.ToString());
                                 gvExpenseEntries.DataSource = expRecords;
                                 gvExpenseEntries.DataBind();
                             }
@@ -124,12 +124,12 @@ namespace WebPoultryFarmManager
 
                 string whereClause = "";
                 if (ddlExpCat.SelectedValue != "All" && (long.Parse(ddlExpCat.SelectedValue)) > 0)
-                    whereClause = ExpenseRecordColumn.ExpenseCategoryId + "=" + long.Parse(ddlExpCat.SelectedValue);
+                    whereClause = ExpenseRecordColumn.ExpenseCatId + "=" + long.Parse(ddlExpCat.SelectedValue);
 
                 if(txtStartDate.Text.Trim() != string.Empty)
-                    whereClause += ((whereClause != "")? " AND " : "") + "cast([" + ExpenseRecordColumn.EntryDate + "] as date) = '" + startDate.ToString("yyyy/MM/dd")+"'";
+                    whereClause += ((whereClause != "")? " AND " : "") + "cast([" + ExpenseRecordColumn.Date + "] as date) = '" + startDate.ToString("yyyy/MM/dd")+"'";
 
-                expRecords = ExpenseRecordBase.GetPaged(whereClause, ExpenseRecordColumn.EntryDate + " desc", 0, Int32.MaxValue, out totalRecords);
+                expRecords = ExpenseRecordBase.GetPaged(whereClause, ExpenseRecordColumn.Date + " desc", 0, Int32.MaxValue, out totalRecords);
 
                 gvExpenseEntries.DataSource = expRecords;
                 gvExpenseEntries.DataBind();

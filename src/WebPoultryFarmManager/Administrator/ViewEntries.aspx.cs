@@ -85,10 +85,10 @@ namespace WebPoultryFarmManager
 
                 if (ddlUsers.SelectedValue != "All")
                     userRecords = TblUserRecordBase.GetPaged(TblUserRecordColumn.UserId + " = "
-                      + long.Parse(ddlUsers.SelectedValue), TblUserRecordColumn.EntryDate.ToString(), 0, Int32.MaxValue, out totalCount);
+                      + long.Parse(ddlUsers.SelectedValue), TblUserRecordColumn.Date.ToString(), 0, Int32.MaxValue, out totalCount);
                 else
                     userRecords = TblUserRecordBase.GetPaged(TblUserRecordColumn.UserId + " IN (SELECT Id FROM TblUsers WHERE UserType = " + long.Parse(ddlUserType.SelectedValue) + " )"
-                   , TblUserRecordColumn.EntryDate.ToString(), 0, Int32.MaxValue, out totalCount);
+                   , TblUserRecordColumn.Date.ToString(), 0, Int32.MaxValue, out totalCount);
 
                 gvUserEntries.DataSource = userRecords;
                 gvUserEntries.DataBind();
@@ -122,7 +122,7 @@ namespace WebPoultryFarmManager
 
                                     if (recordsForUser != null && recordsForUser.Count > 0)
                                     {
-                                        recordsForUser.Sort(TblUserRecordColumn.EntryDate + " desc");
+                                        recordsForUser.Sort(TblUserRecordColumn.Date + " desc");
                                         totalBalance += recordsForUser[0].TotalBalance;
                                     }
                                 }
@@ -239,7 +239,7 @@ namespace WebPoultryFarmManager
                 if (hdnDateError.Value == string.Empty)
                 {
                     string where = "";
-                    string columns = TblUserRecordColumn.EntryDate.ToString();
+                    string columns = TblUserRecordColumn.Date.ToString();
                     int totalCount = 0;
                     TList<TblUserRecord> tblData = new TList<TblUserRecord>();
                     //Get all entries for selected user.
@@ -251,18 +251,18 @@ namespace WebPoultryFarmManager
                     else if (ddlUserType.SelectedValue != "-1" && (ddlUsers.SelectedValue == "-1" || ddlUsers.SelectedValue == "All"))
                     {
                         where = TblUserRecordColumn.UserId + " IN (SELECT Id FROM TblUsers WHERE UserType = " + long.Parse(ddlUserType.SelectedValue) + " )";
-                        columns = TblUserRecordColumn.UserId + "," + TblUserRecordColumn.EntryDate;
+                        columns = TblUserRecordColumn.UserId + "," + TblUserRecordColumn.Date;
                         gvUserEntries.Columns[10].Visible = false;
                     }
                     else
                     {
-                        columns = TblUserRecordColumn.UserId + "," + TblUserRecordColumn.EntryDate;
+                        columns = TblUserRecordColumn.UserId + "," + TblUserRecordColumn.Date;
                         gvUserEntries.Columns[10].Visible = false;
                     }
                     //Check for date
                     if (txtStartDate.Text.Trim() != string.Empty)
                     {
-                        where += (where != "" ? " AND " : "") + "cast([" + TblUserRecordColumn.EntryDate + "] as date) = '" + date.ToString("yyyy/MM/dd") + "'";
+                        where += (where != "" ? " AND " : "") + "cast([" + TblUserRecordColumn.Date + "] as date) = '" + date.ToString("yyyy/MM/dd") + "'";
                     }
 
                     tblData = TblUserRecordBase.GetPaged(where, columns, 0, Int32.MaxValue, out totalCount);
@@ -298,7 +298,7 @@ namespace WebPoultryFarmManager
 
                                         if (recordsForUser != null && recordsForUser.Count > 0)
                                         {
-                                            recordsForUser.Sort(TblUserRecordColumn.EntryDate + " desc");
+                                            recordsForUser.Sort(TblUserRecordColumn.Date + " desc");
                                             totalBalance += recordsForUser[0].TotalBalance;
                                         }
                                     }

@@ -28,8 +28,8 @@ namespace WebPoultryFarmManager
                 DateTime recordDate = txtViewDate.Text.Trim() != "" ? Convert.ToDateTime(txtViewDate.Text.Trim().Replace("AM", "").Replace("PM", "").TrimEnd()) : Convert.ToDateTime(DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss"));
                 lblRecordDate.Text = "Date: <b>" + recordDate.ToString("MM/dd/yyyy") + "</b>";
                 int count = 0;
-                string where = "cast([" + TblUserRecordColumn.LastupdateDate + "] as date) = '" + recordDate.ToString("yyyy/MM/dd") + "' AND " + TblUserRecordColumn.UserId + " IN(Select Id from tblUsers where UserType = 2)";
-                TList<TblUserRecord> lstUserRecord = TblUserRecordBase.GetPaged(where, TblUserRecordColumn.LastupdateDate + " desc", 0, Int32.MaxValue, out count);
+                string where = "cast([" + TblUserRecordColumn.Date + "] as date) = '" + recordDate.ToString("yyyy/MM/dd") + "' AND " + TblUserRecordColumn.UserId + " IN(Select Id from tblUsers where UserType = 2)";
+                TList<TblUserRecord> lstUserRecord = TblUserRecordBase.GetPaged(where, TblUserRecordColumn.Date + " desc", 0, Int32.MaxValue, out count);
                 decimal totalPaymentReceived = 0;
                 HtmlTableRow html_row = new HtmlTableRow();
                 HtmlTableCell html_cell = new HtmlTableCell();
