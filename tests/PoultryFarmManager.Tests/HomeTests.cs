@@ -9,7 +9,7 @@ namespace PoultryFarmManager.Tests
         {
             string html = new Browser().Get("/");
 
-            Assert.Contains("<title>\n\tHome\n</title>", html.Replace("\r", ""));
+            Assert.Contains("<h2>Poultry Farm Manager</h2>", html);
             foreach (string page in new[] { "/Users/AddUser.aspx", "/WorkSpaces/Users.aspx", "/WorkSpaces/AddEntry.aspx",
                 "/Administrator/ViewEntries.aspx", "/ExpenseCategory/AddExpenseCategory.aspx", "/Administrator/ViewExpenseCategories.aspx",
                 "/ExpenseRecord/AddExpenseRecord.aspx", "/ViewExpenseRecords.aspx", "/EditPages/PaymentReceived.aspx" })

@@ -31,7 +31,7 @@
         </tr>
         <tr>
             <td><asp:Label ID="lblUserType" runat="server" Text="User Type" AssociatedControlID="ddlUserType" /></td>
-            <td><asp:DropDownList ID="ddlUserType" runat="server" Enabled="false">
+            <td><asp:DropDownList ID="ddlUserType" runat="server">
                     <asp:ListItem Value="-1" Text="--Select--" />
                     <asp:ListItem Value="1" Text="Farmer" />
                     <asp:ListItem Value="2" Text="Customer" />
