@@ -9,8 +9,6 @@ namespace PoultryFarmManager.ComponentLayer
         public static TransactionManager ValidateOrCreateTransaction(bool createTransaction)
         {
             HttpContext context = HttpContext.Current;
-            if (context == null)
-                return null;
             if (context.Items[typeof(TransactionManager)] == null && createTransaction)
                 context.Items[typeof(TransactionManager)] = new TransactionManager();
             return (TransactionManager)context.Items[typeof(TransactionManager)];
