@@ -61,21 +61,8 @@ namespace WebPoultryFarmManager
                             if (er != null)
                             {
                                 er.Delete();
+                                btnShowByDate_Click(sender, e);
                                 hdnIsDeleted.Value = "true";
-
-                                TList<ExpenseRecord> expRecords = new TList<ExpenseRecord>();
-
-                                if (ddlExpCat.SelectedValue == "All")
-                                    expRecords = ExpenseRecordBase.GetAll();
-                                else
-                                {
-                                    if (long.Parse(ddlExpCat.SelectedValue) > 0)
-                                        expRecords = ExpenseRecordBase.GetByExpenseCatId((long.Parse(ddlExpCat.SelectedValue)));
-                                }
-
-                                expRecords.Sort(ExpenseRecordColumn.Date.ToString());
-                                gvExpenseEntries.DataSource = expRecords;
-                                gvExpenseEntries.DataBind();
                             }
                         }
                     }
@@ -110,8 +97,8 @@ namespace WebPoultryFarmManager
         {
             hdnDateError.Value = "";
             hdnIsDeleted.Value = "";
-            DateTime startDate = txtStartDate.Text.Trim() != "" ? Convert.ToDateTime(txtStartDate.Text.Trim().Replace("AM", "").Replace("PM", "").TrimEnd()) : Convert.ToDateTime(DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss"));
-            if (startDate < DateTime.MinValue)
+            DateTime startDate;
+            if (!DateTime.TryParse(txtStartDate.Text.Trim() != "" ? txtStartDate.Text.Trim().Replace("AM", "").Replace("PM", "").TrimEnd() : DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss"), out startDate))
                 hdnDateError.Value = "Invalid Date";
 
             if (startDate > DateTime.Now)

@@ -109,6 +109,10 @@ namespace PoultryFarmManager.Tests
             AddEntry(browser, "08/01/2025 10:00:00", "ten", "5", "0", "bad " + mark);
 
             Assert.Equal("false", browser.Value("hdnIsSaved"));
+
+            // Pieces pass the numeric check but are no whole number: the save fails and says so (the page has cleared the last message).
+            browser.Click("btnSaveRecord", ("txtTotalWeight", "10"), ("txtPieces", "1.5"), ("txtDescription", "half " + mark), ("hdnIsSaved", ""));
+            Assert.Equal("false", browser.Value("hdnIsSaved"));
             Assert.Empty(Show("1", id.ToString(), ""));
         }
     }

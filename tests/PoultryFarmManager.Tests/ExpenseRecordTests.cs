@@ -51,6 +51,9 @@ namespace PoultryFarmManager.Tests
             string all = Show("All", "");
             Assert.Contains("sacks " + mark, all);
             Assert.Contains("tank " + mark, all);
+
+            Show("All", "31/12/2025");
+            Assert.Equal("Invalid Date", browser.Value("hdnDateError"));
         }
 
         [Fact]
@@ -83,7 +86,15 @@ namespace PoultryFarmManager.Tests
             Assert.Equal("true", browser.Value("hdnIsDeleted"));
             Assert.DoesNotContain("lime " + mark, Show(feed, ""));
             Assert.Contains("chalk " + mark, browser.Html);
+
+            // Listed by date alone, the rest of that day stays listed after a delete.
+            AddExpense(browser, feed, "04/03/2025 09:00:00", "14", "shell " + mark);
+            Show("-1", "04/03/2025 08:00:00");
+            browser.Click(browser.ButtonInRow("chalk " + mark));
+            Assert.DoesNotContain("chalk " + mark, browser.Html);
+            Assert.Contains("shell " + mark, browser.Html);
         }
+
 
         [Fact]
         public void EntryWithoutCategoryIsNotSaved()

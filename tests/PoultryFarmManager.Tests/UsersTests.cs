@@ -42,11 +42,11 @@ namespace PoultryFarmManager.Tests
             browser.Get("/EditPages/EditUser.aspx?uId=" + id);
             Assert.Equal(name, browser.Value("txtFirstName"));
             Assert.Equal("555-0100", browser.Value("txtMobileNo"));
-            browser.Click("btnUpdateUser", ("txtMobileNo", "555-0199"), ("txtAddress", "Farm Road 7"));
+            browser.Click("btnUpdateUser", ("txtMobileNo", "555-0199"), ("txtAddress", "Farm Road 7"), ("ddlUserType", "1"));
             Assert.Contains("User record updated successfully", browser.Html);
 
             string html = browser.Get("/WorkSpaces/Users.aspx");
-            Assert.Matches("<td>" + name + "</td>.*?<td>555-0199</td><td>Farm Road 7</td>", html);
+            Assert.Matches("<td>" + name + "</td>.*?<td>555-0199</td><td>Farm Road 7</td><td>Farmer</td>", html);
         }
     }
 }

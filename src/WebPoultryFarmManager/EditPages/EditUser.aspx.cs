@@ -62,6 +62,7 @@ namespace WebPoultryFarmManager
                     objUser.LandlineNumber = txtLandlineNo.Text.Trim();
                     objUser.MobileNumber = txtMobileNo.Text.Trim();
                     objUser.Address = txtAddress.Text.Trim();
+                    objUser.UserType = Convert.ToInt32(ddlUserType.SelectedValue);
                     objUser.Update();
                     this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "success", "<script>alert('User record updated successfully')</script>");
                 }

@@ -258,6 +258,11 @@ namespace WebPoultryFarmManager
                 }
                 catch (Exception ex)
                 {
+                    if (transactionManager != null && transactionManager.IsOpen)
+                    {
+                        transactionManager.Rollback();
+                    }
+                    hdnIsSaved.Value = "false";
                     LoggingHelper.log.Error(ex);
                 }
             }
