@@ -95,7 +95,6 @@ namespace PoultryFarmManager.Tests
             Assert.Contains("shell " + mark, browser.Html);
         }
 
-
         [Fact]
         public void EntryWithoutCategoryIsNotSaved()
         {
