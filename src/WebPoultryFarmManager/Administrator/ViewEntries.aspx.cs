@@ -10,8 +10,6 @@ using PoultryFarmManager.Entities;
 using PoultryFarmManager.Data;
 using System.Web.Services;
 using System.Globalization;
-using TblUsersBase = PoultryFarmManager.ComponentLayer.TblUsersBase;
-using TblUserRecordBase = PoultryFarmManager.ComponentLayer.TblUserRecordBase;
 namespace WebPoultryFarmManager
 {
     public partial class ViewEntries : System.Web.UI.Page
